@@ -66,7 +66,7 @@ public class CSpriteAnimation
 		m_rTime = 0.0f;
 		// Total duration is frame count over frame rate, e.g. 60 frames at 30 fps is 2 seconds.
 		m_rTotalTime = (1.0f/p_sad.m_nFramesPerSecond)*p_sad.m_aiFrameTexturesExtended.Length;
-		m_iTextureCur = 0;
+		m_iTextureCur = iTextureFromTime();
 		m_fLoop = p_sad.m_fLoop;
 		m_fLoaded = true;
 	}

@@ -32,8 +32,9 @@ public class CSpriteAnimatorTest : CSceneTest
 		CHost.vStepFrame(0.05f);
 		Assert.Same(m_aTextures[1], gameObject.renderer.material.mainTexture);
 
-		// The frames follow and wrap.
+		// The first frame shows at once, then the frames follow and wrap.
 		spriteAnimator.vPlayAnim("run", CSpriteAnimator.EAnimPlayType.eAPT_Loop);
+		Assert.Same(m_aTextures[2], gameObject.renderer.material.mainTexture);
 		float[] arSteps = { 0.05f, 0.1f, 0.1f, 0.1f };
 		int[] aiTextures = { 2, 2, 1, 2 };
 		for (int i = 0; i < arSteps.Length; i++)
