@@ -94,6 +94,7 @@ public class CVideoPlayer : MonoBehaviour
 			return;
 
 		m_fFadeIn = true;
+		m_fFadeOut = false;
 		m_rFadeCur = 0.0f;
 		m_rFadeDuration = p_rDuration;
 		vSetAlpha(0.0f);		
@@ -102,12 +103,12 @@ public class CVideoPlayer : MonoBehaviour
 	//-------------------------------------------------------------------------
 	public void vFadeOut(float p_rDuration = 0.5f, bool p_fDisableOnFinish = true)
 	{	
-		// Setting fade-out while a fade-in runs has no effect until fade-in ends, since Update
-		// checks fade-in first.
+		// A fade-out replaces a fade-in that still runs, since both share the fade timer.
 		if (m_fFadeOut)
 			return;
 
 		m_fFadeOut = true;
+		m_fFadeIn = false;
 		m_rFadeCur = 0.0f;
 		m_rFadeDuration = p_rDuration;
 		vSetAlpha(1.0f);

@@ -93,7 +93,8 @@ public class CSpriteAnimation
 
 		if (m_rTime > m_rTotalTime)
 		{
-			if (m_fLoop)
+			// An animation with no frames has no cycle to wrap through, so it holds at time 0.
+			if (m_fLoop && m_rTotalTime > 0.0f)
 			{
 				// Subtracts whole cycles so a large time step still lands inside one loop.
 				while (m_rTime > m_rTotalTime)
@@ -162,6 +163,10 @@ public class CSpriteAnimation
 
 	int iTextureFromTime()
 	{		
+		// With no frames there is no texture to take, so texture 0 shows.
+		if (m_sad.m_aiFrameTexturesExtended.Length == 0)
+			return 0;
+
 		// scale it to a 0->1 range
 		var rPos = m_rTime/m_rTotalTime;
 

@@ -26,7 +26,8 @@ public class CSpriteAnimatorTest : CSceneTest
 		CSpriteAnimator spriteAnimator = gameObject.AddComponent<CSpriteAnimator>();
 		spriteAnimator.m_aTextures = m_aTextures;
 		CSpriteAnimationData sadIdle = new CSpriteAnimationData { m_strName = "idle", m_aiFrames = new[] { new CAnimationFrame { m_iTexture = 1, m_cFrames = 1 } } };
-		spriteAnimator.m_aAnimations = new[] { sadIdle, sadRun() };
+		CSpriteAnimationData sadNone = new CSpriteAnimationData { m_strName = "none", m_aiFrames = new CAnimationFrame[0] };
+		spriteAnimator.m_aAnimations = new[] { sadIdle, sadRun(), sadNone };
 		spriteAnimator.m_strAnimOnStart = "idle";
 
 		CHost.vStepFrame(0.05f);
@@ -55,6 +56,12 @@ public class CSpriteAnimatorTest : CSceneTest
 		CHost.vStepFrame(0.15f);
 		Assert.False(spriteAnimator.fAnimActive());
 		Assert.Same(m_aTextures[1], gameObject.renderer.material.mainTexture);
+
+		// A looping animation with no frames shows texture 0 and goes on.
+		spriteAnimator.vPlayAnim("none");
+		CHost.vStepFrame(0.1f);
+		Assert.True(spriteAnimator.fAnimActive());
+		Assert.Same(m_aTextures[0], gameObject.renderer.material.mainTexture);
 	}
 
 	//-------------------------------------------------------------------------

@@ -48,6 +48,18 @@ public class CVideoPlayerTest : CSceneTest
 
 	//-------------------------------------------------------------------------
 	[Fact]
+	public void vFadeIn_EndsAFadeOutThatStillRuns()
+	{
+		m_videoPlayer.vFadeOut(1.0f);
+		CHost.vStepFrame(0.5f);
+		m_videoPlayer.vFadeIn(1.0f);
+		CHost.vStepFrame(1.1f);
+		CHost.vStepFrame(0.1f);
+		Assert.Equal((1.0f, true, true), (rAlpha(), m_videoPlayer.fMoviePlaying(), m_gameObject.activeSelf));
+	}
+
+	//-------------------------------------------------------------------------
+	[Fact]
 	public void vFadeOut_KeepsPlaying_WhenNotToDisable()
 	{
 		m_videoPlayer.vFadeOut(0.5f, false);
